@@ -84,7 +84,7 @@ namespace VALNEVIK.Activation.API.Tests
 			Assert.Equal("certificate", Assert.Throws<ArgumentNullException>(() => CertificateUtils.SignXml(Xml, null)).ParamName);
 			Assert.Equal("xmlDocument", Assert.Throws<ArgumentException>(() => CertificateUtils.SignXml(new XmlDocument(), Certificate)).ParamName);
 			Assert.Equal("xml", Assert.Throws<ArgumentNullException>(() => CertificateUtils.VerifySignature((string)null, Certificate)).ParamName);
-			Assert.Equal("certificate", Assert.Throws<ArgumentNullException>(() => CertificateUtils.VerifySignature(CertificateUtils.SignXml(Xml, Certificate), null)).ParamName);
+			Assert.Equal("certificate", Assert.Throws<ArgumentNullException>(() => CertificateUtils.VerifySignature(Xml, null)).ParamName);
 		}
 	}
 }
